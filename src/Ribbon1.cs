@@ -122,7 +122,7 @@ namespace FillTRF_blog_C1
 
         public void AddComment(Office.IRibbonControl control)
         {
-            wdApp = (Microsoft.Office.Interop.Word.Application)System.Runtime.InteropServices.Marshal.GetActiveObject("Word.Application");
+            wdApp = Globals.ThisAddIn.Application;
             Microsoft.Office.Interop.Word.Document thisDocument = wdApp.ActiveDocument;
 
             // The "?" is typed first; the comment is then attached to whatever the selection range
@@ -138,7 +138,7 @@ namespace FillTRF_blog_C1
 
         public void Sign(Office.IRibbonControl control)
         {
-            wdApp = (Microsoft.Office.Interop.Word.Application)System.Runtime.InteropServices.Marshal.GetActiveObject("Word.Application");
+            wdApp = Globals.ThisAddIn.Application;
             Microsoft.Office.Interop.Word.Document thisDocument = wdApp.ActiveDocument;
 
             // Checked before touching the document so nothing is inserted when no image path is
@@ -183,7 +183,7 @@ namespace FillTRF_blog_C1
 
         public void InsertPics(Office.IRibbonControl control)
         {
-            wdApp = (Microsoft.Office.Interop.Word.Application)System.Runtime.InteropServices.Marshal.GetActiveObject("Word.Application");
+            wdApp = Globals.ThisAddIn.Application;
             Microsoft.Office.Interop.Word.Document thisDocument = wdApp.ActiveDocument;
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Filter = "Images (*.BMP;*.JPG;*.GIF;*.PNG)|*.BMP;*.JPG;*.GIF;*.PNG";

@@ -10,8 +10,7 @@ namespace FillTRF_blog_C1
     static public class Static_Tools
     {
         /// <summary>
-        /// Overwritten by every helper call with the running Word instance from the running object
-        /// table.
+        /// Overwritten by every helper call with the Word application that the add-in was started in.
         /// </summary>
         public static Microsoft.Office.Interop.Word.Application wdApp;
 
@@ -21,9 +20,7 @@ namespace FillTRF_blog_C1
         /// <param name="s"></param>
         public static void FillCell(String s)
         {
-            // Throws if no Word instance is registered; this happens outside the try, so the
-            // fallback below does not cover it.
-            wdApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+            wdApp = Globals.ThisAddIn.Application;
             try
             {
                 
@@ -68,7 +65,7 @@ namespace FillTRF_blog_C1
         /// <param name="s"></param>
         public static void InsertContent(String s)
         {
-            wdApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+            wdApp = Globals.ThisAddIn.Application;
 
             Microsoft.Office.Interop.Word.Selection oSel = null;
             oSel = wdApp.Application.Selection;
@@ -83,7 +80,7 @@ namespace FillTRF_blog_C1
         /// </summary>
         public static void moveleft()
         {
-            wdApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+            wdApp = Globals.ThisAddIn.Application;
             Microsoft.Office.Interop.Word.Selection wSelection = wdApp.Selection;
             object unit;
             unit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
@@ -100,7 +97,7 @@ namespace FillTRF_blog_C1
         /// </summary>
         public static void moveRight()
         {
-            wdApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+            wdApp = Globals.ThisAddIn.Application;
             Microsoft.Office.Interop.Word.Selection wSelection = wdApp.Selection;
             object unit;
             unit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
@@ -116,7 +113,7 @@ namespace FillTRF_blog_C1
         /// </summary>
         public static void moveDown()
         {
-            wdApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+            wdApp = Globals.ThisAddIn.Application;
             Microsoft.Office.Interop.Word.Selection wSelection = wdApp.Selection;
             object unit;
             unit = Microsoft.Office.Interop.Word.WdUnits.wdLine;
@@ -132,7 +129,7 @@ namespace FillTRF_blog_C1
         /// </summary>
         public static void moveUp()
         {
-            wdApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+            wdApp = Globals.ThisAddIn.Application;
             Microsoft.Office.Interop.Word.Selection wSelection = wdApp.Selection;
             object unit;
             unit = Microsoft.Office.Interop.Word.WdUnits.wdLine;
@@ -150,7 +147,7 @@ namespace FillTRF_blog_C1
         public static void HyperLink_TRF(Object findText)
         {
 
-            wdApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+            wdApp = Globals.ThisAddIn.Application;
             // Passed as the Forward argument, so the search runs forward despite the name.
             object missing = true;
             // Wraps to the start of the document when the end is reached without a match.
