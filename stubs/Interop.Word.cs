@@ -172,13 +172,14 @@ namespace Microsoft.Office.Interop.Word
         {
             Selection selection = Application.Selection;
             bool inBlockOfCells = selection.LastCell != null && selection.Cells.Cast<Cell>().Contains(block.Cell);
+            bool marked = block == selection.Block && !inBlockOfCells;
             var text = new StringBuilder();
             int picture = 0;
             for (int i = 0; i <= block.Text.Length; i++)
             {
-                if (block == selection.Block && !inBlockOfCells && i == selection.Start)
+                if (marked && i == selection.Start)
                     text.Append(selection.Start == selection.End ? "‸" : "«");
-                if (block == selection.Block && !inBlockOfCells && i == selection.End && selection.End > selection.Start)
+                if (marked && i == selection.End && selection.End > selection.Start)
                     text.Append("»");
                 if (i == block.Text.Length)
                     break;
