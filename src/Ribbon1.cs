@@ -174,10 +174,8 @@ namespace FillTRF_blog_C1
             // The table check uses the selection taken before the picture was added.
             if (oSel.Information[Microsoft.Office.Interop.Word.WdInformation.wdWithInTable] == true)
             {
-                // These values are Word position constants applied only inside a table; the
-                // trailing comment says the goal is the cell's far left.
-                oShape.Left = -999998;
-                oShape.Top = -999999;
+                oShape.Left = (float)Microsoft.Office.Interop.Word.WdShapePosition.wdShapeLeft;
+                oShape.Top = (float)Microsoft.Office.Interop.Word.WdShapePosition.wdShapeTop;
             }
         }//添加快捷功能：在光标处添加提前设置好的签名图片，如果光标处于表格中，则在光标处最左边插入（主功能）
 

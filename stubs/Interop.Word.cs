@@ -17,6 +17,7 @@ namespace Microsoft.Office.Interop.Word
     public enum WdInformation { wdWithInTable = 12 }
     public enum WdParagraphAlignment { wdAlignParagraphLeft = 0, wdAlignParagraphCenter = 1 }
     public enum WdSelectionType { wdSelectionIP = 1, wdSelectionNormal = 2 }
+    public enum WdShapePosition { wdShapeTop = -999999, wdShapeLeft = -999998 }
 
     public abstract class _Application
     {
