@@ -66,7 +66,7 @@ namespace FillTRF_blog_C1
         {
             // Uses the current culture's short date format, so the text differs between machines
             // with other regional settings.
-            Static_Tools.FillCell(DateTime.Now.ToShortDateString().ToString());
+            Static_Tools.FillCell(DateTime.Now.ToShortDateString());
         }//添加快捷功能：填表自动添加当天日期
 
         public void InsertPlusDec(Office.IRibbonControl control)
@@ -123,16 +123,14 @@ namespace FillTRF_blog_C1
         public void AddComment(Office.IRibbonControl control)
         {
             wdApp = Globals.ThisAddIn.Application;
-            Microsoft.Office.Interop.Word.Document thisDocument = wdApp.ActiveDocument;
 
             // The "?" is typed first; the comment is then attached to whatever the selection range
             // is after typing.
             Static_Tools.InsertContent("?");
             Microsoft.Office.Interop.Word.Comments comments = wdApp.Application.Selection.Comments;
             Microsoft.Office.Interop.Word.Range range = wdApp.Application.Selection.Range;
-            string commentText = "?";
-            object temp = commentText;
-            comments.Add(range, ref temp);
+            object commentText = "?";
+            comments.Add(range, ref commentText);
 
         }//添加快捷功能：添加？标志，并且在？标志处批注修改建议
 
@@ -152,9 +150,6 @@ namespace FillTRF_blog_C1
             Microsoft.Office.Interop.Word.Selection oSel = null;
             oSel = wdApp.Application.Selection;
             wdApp.Application.Options.Overtype = false;
-            object findText = false;
-            object missingValue = true;
-            object rngReplace = thisDocument.Application.Selection.Range;
             Microsoft.Office.Interop.Word.InlineShapes inlineShapes = thisDocument.Application.Selection.InlineShapes;
             // Read again from the file; the value equals sSignImageAddress unless the file changed
             // between the two reads.
@@ -191,10 +186,8 @@ namespace FillTRF_blog_C1
                 foreach (string file in ofd.FileNames)
                 {
                     Microsoft.Office.Interop.Word.InlineShapes inlineShapes = thisDocument.Application.Selection.InlineShapes;
-                    string picAddress = file;
-
                     object missingValue = Type.Missing;
-                    Microsoft.Office.Interop.Word.InlineShape oInlineShapePic = inlineShapes.AddPicture(picAddress, ref missingValue, ref missingValue, ref  missingValue);
+                    Microsoft.Office.Interop.Word.InlineShape oInlineShapePic = inlineShapes.AddPicture(file, ref missingValue, ref missingValue, ref  missingValue);
                     oInlineShapePic.Select();
                     oInlineShapePic.LockAspectRatio = Microsoft.Office.Core.MsoTriState.msoTrue;
                     // Ratio is taken before resizing so the height can be restored from it, e.g.

@@ -25,16 +25,15 @@ namespace FillTRF_blog_C1
             {
                 doc.Load(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "Configuration.xml");
                 XmlElement root = doc.DocumentElement;
-                XmlNode firstNode = doc.DocumentElement;
 
                 try
                 {
                     // GetElementsByTagName searches the whole document, but the update below only
                     // looks at direct children of the root; a matching deeper element makes
-                    // firstNode[nodeName] null and the catch ends the call without saving.
+                    // root[nodeName] null and the catch ends the call without saving.
                     if (doc.GetElementsByTagName(nodeName)?.Count > 0)
                     {
-                        firstNode[nodeName].InnerText = nodeValue;
+                        root[nodeName].InnerText = nodeValue;
                     }
                     else
                     {
@@ -84,10 +83,9 @@ namespace FillTRF_blog_C1
             {
                 doc.Load(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "Configuration.xml");
                 XmlElement root = doc.DocumentElement;
-                XmlNode firstNode = doc.DocumentElement;
                 // The indexer returns the first direct child with that name, so a duplicate
                 // element is ignored on read.
-                return firstNode[nodeName]?.InnerText.ToString();
+                return root[nodeName]?.InnerText;
 
             }
             return null;
