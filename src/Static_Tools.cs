@@ -147,8 +147,7 @@ namespace FillTRF_blog_C1
         {
 
             wdApp = Globals.ThisAddIn.Application;
-            // Passed as the Forward argument, so the search runs forward despite the name.
-            object missing = true;
+            object forward = true;
             // Wraps to the start of the document when the end is reached without a match.
             object continueSearch = Microsoft.Office.Interop.Word.WdFindWrap.wdFindContinue;
             wdApp.Selection.Find.ClearFormatting();
@@ -156,7 +155,7 @@ namespace FillTRF_blog_C1
             object missingValue = Type.Missing;
             bool Found = wdApp.Selection.Find.Execute(ref findText, ref matchCase,
                 ref missingValue, ref missingValue, ref missingValue, ref missingValue,
-                ref missing, ref continueSearch,
+                ref forward, ref continueSearch,
                 ref missingValue, ref missingValue, ref missingValue, ref missingValue,
                 ref missingValue, ref missingValue, ref missingValue);
             if (Found)
